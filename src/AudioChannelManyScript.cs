@@ -31,14 +31,10 @@ public class AudioChannelManyScript : MonoBehaviour
 
     public void Play()
     {
-        // PlayOneShot reads the current volume, so the slider level is scaled only for this shot
-        // and restored afterwards.
-        float lastVolume = sound.volume;
-        sound.volume *= Random.Range(MIN_VOLUME_SCALE, MAX_VOLUME_SCALE);
         sound.pitch = Random.Range(MIN_PITCH, MAX_PITCH);
         // Throws if the list is empty, since Random.Range(0, 0) gives index 0.
         clip = clips[Random.Range(0, clips.Count)];
-        sound.PlayOneShot(clip);
-        sound.volume = lastVolume;
+        // A playing shot follows the source volume, so the random scale is given to this shot only.
+        sound.PlayOneShot(clip, Random.Range(MIN_VOLUME_SCALE, MAX_VOLUME_SCALE));
     }
 }

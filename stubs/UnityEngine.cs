@@ -76,9 +76,9 @@ namespace UnityEngine
             Print("play " + clip.name);
         }
 
-        public void PlayOneShot(AudioClip clip)
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f)
         {
-            Print("one shot " + clip.name);
+            Print("one shot " + clip.name, volumeScale);
         }
 
         public void Stop()
@@ -86,10 +86,10 @@ namespace UnityEngine
             Console.WriteLine(gameObject.name + ": stop");
         }
 
-        void Print(string what)
+        void Print(string what, float volumeScale = 1f)
         {
             Console.WriteLine(
-                FormattableString.Invariant($"{gameObject.name}: {what} at volume {volume:0.00}, pitch {pitch:0.00}"));
+                FormattableString.Invariant($"{gameObject.name}: {what} at volume {volume * volumeScale:0.00}, pitch {pitch:0.00}"));
         }
     }
 

@@ -55,7 +55,7 @@ public class AudioTests
     {
         Assert.Matches(@"^Death: one shot death[123] at volume 0\.[12]",
             Assert.Single(Run("Death OnValueChanged 0.2\nAudio PlayDeath")));
-        // A level not put back would fall below 0.5.
+        // A scale left on the source would fall below 0.5.
         AssertVaries("Audio PlayDeath", 0, 0.5f, 1f);
         AssertVaries("Audio PlayDeath", 1, 0.8f, 1.2f);
     }
